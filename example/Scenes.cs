@@ -93,8 +93,8 @@ public static class Scenes
         bep.Material2 = new Material("BepOff");
         Switch("BepSwitch", 22, bep.Activate, bep.Deactivate);
 
-        var katapult = Piece("Katapult", new Vector3(24, 0.5f, 5), new Vector3(2, 1, 2), true).AddComponent<Katapult>();
-        katapult.launchPoint = Make("LaunchPoint", new Vector3(24, 2, 7));
+        var katapult = Piece("Katapult", new Vector3(28, 0.5f, 5), new Vector3(2, 1, 2), true).AddComponent<Katapult>();
+        katapult.launchPoint = Make("LaunchPoint", new Vector3(28, 2, 7));
         katapult.yVelocity = 5;
         katapult.zVelocity = 5;
 

@@ -93,8 +93,6 @@ namespace UnityEngine
     public static class Physics
     {
         const float Gravity = -9.81f;
-        // Boxes this close count as touching, so a body at rest keeps its contact.
-        const float Touch = 1e-3f;
         static readonly HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
         static readonly HashSet<(Collider, Collider)> triggers = new HashSet<(Collider, Collider)>();
 
@@ -116,7 +114,7 @@ namespace UnityEngine
             int axis = depth.x < depth.y && depth.x < depth.z ? 0 : depth.y < depth.z ? 1 : 2;
             float amount = Math.Max(depth[axis], 0) * Math.Sign(d[axis]);
             push = new Vector3(axis == 0 ? amount : 0, axis == 1 ? amount : 0, axis == 2 ? amount : 0);
-            return depth.x > -Touch && depth.y > -Touch && depth.z > -Touch;
+            return depth.x > 0 && depth.y > 0 && depth.z > 0;
         }
 
         static bool Overlap(Collider a, Collider b, out Vector3 push) => Overlap(a.worldCenter, a.extents, b.worldCenter, b.extents, out push);
@@ -136,15 +134,14 @@ namespace UnityEngine
                 rb.transform.position += rb.velocity * Time.deltaTime;
                 foreach (var own in colliders.Where(c => !c.isTrigger && c.attachedRigidbody == rb))
                 {
-                    foreach (var other in colliders.Where(c => !c.isTrigger && c.attachedRigidbody != rb))
+                    // Contacts are found before any push, so a body resting on two colliders touches both.
+                    foreach (var other in colliders.Where(c => !c.isTrigger && c.attachedRigidbody != rb && Overlap(own, c, out _)).ToList())
                     {
-                        if (Overlap(own, other, out var push))
-                        {
-                            rb.transform.position += push;
-                            // The velocity into the surface is cleared.
-                            rb.velocity = new Vector3(push.x * rb.velocity.x < 0 ? 0 : rb.velocity.x, push.y * rb.velocity.y < 0 ? 0 : rb.velocity.y, push.z * rb.velocity.z < 0 ? 0 : rb.velocity.z);
-                            touching.Add((own, other));
-                        }
+                        Overlap(own, other, out var push);
+                        rb.transform.position += push;
+                        // The velocity into the surface is cleared.
+                        rb.velocity = new Vector3(push.x * rb.velocity.x < 0 ? 0 : rb.velocity.x, push.y * rb.velocity.y < 0 ? 0 : rb.velocity.y, push.z * rb.velocity.z < 0 ? 0 : rb.velocity.z);
+                        touching.Add((own, other));
                     }
                 }
             }
