@@ -6,7 +6,9 @@ public class MechanismTests
 {
     static Color Colour(string name) => Get<Renderer>(name).material.color;
 
-    static bool Shown(string name) => Get<MeshRenderer>(name).enabled && Get<BoxCollider>(name).enabled;
+    static readonly (bool, bool) Shown = (true, true), Hidden = (false, false);
+
+    static (bool, bool) State(string name) => (Get<MeshRenderer>(name).enabled, Get<BoxCollider>(name).enabled);
 
     [Fact]
     public void PressurePlateOpensTheDoorUntilBothHaveLeft()
@@ -83,17 +85,17 @@ public class MechanismTests
     {
         Level();
         Type("run 1");
-        Assert.False(Shown("Platform"));
+        Assert.Equal(Hidden, State("Platform"));
         Put("Body1", 4, 4);
         Type("run 1");
-        Assert.True(Shown("Platform"));
+        Assert.Equal(Shown, State("Platform"));
         Type("button Reload", "run 1");
         Get<ActivatedPlatform>("Platform").activatedOnStart = true;
         Type("run 1");
-        Assert.True(Shown("Platform"));
+        Assert.Equal(Shown, State("Platform"));
         Put("Body1", 4, 4);
         Type("run 1");
-        Assert.False(Shown("Platform"));
+        Assert.Equal(Hidden, State("Platform"));
     }
 
     [Fact]
@@ -112,11 +114,11 @@ public class MechanismTests
         Assert.NotNull(Find("Crate"));
         Put("Body1", 8, 4);
         Type("run 1");
-        Assert.False(Shown("Lava"));
+        Assert.Equal(Hidden, State("Lava"));
         Get<Lava>("Lava").activatedByDefault = false;
         Put("Body1", 0, 0);
         Type("run 1");
-        Assert.False(Shown("Lava"));
+        Assert.Equal(Hidden, State("Lava"));
     }
 
     [Fact]
