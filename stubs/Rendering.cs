@@ -45,6 +45,8 @@ namespace UnityEngine
 
         public void SetFloat(int nameID, float value) => floats[nameID] = value;
 
+        public float GetFloat(int nameID) => floats.GetValueOrDefault(nameID);
+
         public override string ToString() => $"{name} {color}" + string.Concat(floats.Select(f => FormattableString.Invariant($" {Shader.names[f.Key]}={f.Value}")));
     }
 
