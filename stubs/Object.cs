@@ -117,7 +117,7 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
 
-        public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StartCoroutine(IEnumerator routine) => Engine.RunToYield(this, routine);
 
         public static void print(object message) => Debug.Log(message);
     }
