@@ -29,6 +29,7 @@ public class Katapult : MonoBehaviour
         // Keeps launching while the active character stays inside.
         if(other.gameObject.GetComponentInParent<PlayerManager>() == GameManager.Gm.activePlayer)
         {
+            otherRigidbody = other.gameObject.GetComponent<Rigidbody>();
             Jump();
         }
     }

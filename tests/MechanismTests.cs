@@ -137,6 +137,18 @@ public class MechanismTests
     }
 
     [Fact]
+    public void KatapultThrowsThePlayableCharacterThatEnteredBesideAFrozenOne()
+    {
+        Level();
+        Type("button Swap", "run 60");
+        Put("Body1", 28, 5);
+        Put("Body2", 28.5f, 5);
+        Type("run 2");
+        Assert.True(Get<PlayerControl>("Body2").launched);
+        Assert.Equal(5, Get<Rigidbody>("Body2").velocity.z);
+    }
+
+    [Fact]
     public void BepHoldsOneCharacterLocksSwappingAndItsSwitchLiftsTheLock()
     {
         Level();
