@@ -55,11 +55,11 @@ public class CameraControl : MonoBehaviour
             Collider[] hitColliders = Physics.OverlapSphere(mainCam.transform.position, 0.6f, excludePlayerLayer);
             if (hitColliders.Length != 0)
             {
-                Vector3 camerapos = standardTrans.position - playerRef.transform.position;
+                Vector3 cameraDirection = standardTrans.position - playerRef.transform.position;
                 RaycastHit hit;
                 // Casts from the player toward the default camera position and puts the camera
                 // just in front of the first hit.
-                if (Physics.Raycast(playerRef.transform.position, camerapos, out hit, maxdistance + 0.1f, avoidLayers))
+                if (Physics.Raycast(playerRef.transform.position, cameraDirection, out hit, maxdistance + 0.1f, avoidLayers))
                 {
                     print(hit.collider.gameObject.name);
                     var newcampos = hit.point + (mainCam.transform.forward * 0.1f);
