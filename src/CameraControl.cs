@@ -62,8 +62,7 @@ public class CameraControl : MonoBehaviour
                 if (Physics.Raycast(playerRef.transform.position, cameraDirection, out hit, maxdistance + 0.1f, avoidLayers))
                 {
                     print(hit.collider.gameObject.name);
-                    var newcampos = hit.point + (mainCam.transform.forward * 0.1f);
-                    mainCam.transform.position = newcampos;
+                    mainCam.transform.position = hit.point + (mainCam.transform.forward * 0.1f);
                 }
                 else
                 {
