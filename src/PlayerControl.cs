@@ -124,10 +124,10 @@ public class PlayerControl : MonoBehaviour
         }
 
         // Faces the camera's yaw only, so the character never tilts.
-        Vector3 relocate = cam.rotation.eulerAngles;
-        relocate.x = 0;
-        relocate.z = 0;
-        transform.rotation = Quaternion.Euler(relocate);   
+        Vector3 cameraAngles = cam.rotation.eulerAngles;
+        cameraAngles.x = 0;
+        cameraAngles.z = 0;
+        transform.rotation = Quaternion.Euler(cameraAngles);   
 
         }
     }
